@@ -23,7 +23,7 @@ public class UnityAds : MonoBehaviour
 	/// </summary>
 	private int AdsCounts = 12;
 
-	private void awake(){
+	private void Awake(){
 		if(Advertisement.isSupported)
 		{
 			Advertisement.Initialize(gameId,true);
