@@ -26,9 +26,9 @@ public class ClickButton : MonoBehaviour
 		string additionStr = DataController.langCode=="Korean" ? "\n(양봉꿀 +" : "\n(Add Honey +";
 		if(DataController.RefinedHoneyStatus == true)
 		{
-			// While refined honey is active the whole sum is doubled again on AddGold: 200 per tap
-			// with bonus 10 adds (400 + 10) * 2 = 820, while the text shows 400 and 20.
-			totalAdditionMoney = DataController.GetInstance().GetGoldPerClick() * 2 + additionMoney;
+			// While refined honey is active the whole sum is doubled on AddGold: 200 per tap with
+			// bonus 10 adds (200 + 10) * 2 = 420, as the text shows 400 and 20.
+			totalAdditionMoney = DataController.GetInstance().GetGoldPerClick() + additionMoney;
 			DataController.GetInstance().AddGold(totalAdditionMoney * 2);
 			FloatingTextController.CreateFloatingText("+" + GetThousandCommaText(DataController.GetInstance().GetGoldPerClick() * 2) + additionStr + GetThousandCommaText(additionMoney*2) + ")");
 		}

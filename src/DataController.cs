@@ -75,9 +75,8 @@ public class DataController : MonoBehaviour
         Jelly = PlayerPrefs.GetInt("Jelly", 3);
         m_goldPerClick = Math.Round(decimal.Parse(PlayerPrefs.GetString("GoldPerClick", "1")));
         totalGoldPerSec = Math.Round(decimal.Parse(PlayerPrefs.GetString("TotalGoldPerSec", "0")));
-        // The stored per-second offline rate is multiplied by 3600 here, so this field holds an
-        // hourly figure. Start then multiplies it by elapsed seconds.
-        totalGoldPerSecOff = Math.Round(decimal.Parse(PlayerPrefs.GetString("TotalGoldPerSecOff", "0"))) * 3600;
+        // The stored per-second offline rate; Start multiplies it by elapsed seconds.
+        totalGoldPerSecOff = Math.Round(decimal.Parse(PlayerPrefs.GetString("TotalGoldPerSecOff", "0")));
         // These controllers look up the Canvas and load prefabs. They run in Awake so they are
         // ready before any Start that shows text or spawns jelly.
         FloatingTextController.Initailize();
@@ -571,14 +570,15 @@ public class DataController : MonoBehaviour
     {
         //레벨 로드
         string itemName = itemButton.itemName;
-        // Missing keys read as 0, which means not purchased. The _goldPerSec string has no
-        // default, so decimal.Parse fails on an item that was never saved.
+        // Missing keys read as 0, which means not purchased. Mountains save _goldPerSecOff in place
+        // of _goldPerSec, so each yield reads 0 when its key is missing.
         itemButton.level = PlayerPrefs.GetInt(itemName + "_level");
         //가격 로드
         //key, 기본값(무조건 double형) => decimal.Parse로 강제형변환
         itemButton.currCost = decimal.Parse(PlayerPrefs.GetString(itemName + "_cost", itemButton.startCurrCost.ToString()));
         //초당 금 로드
-        itemButton.goldPerSec = decimal.Parse(PlayerPrefs.GetString(itemName + "_goldPerSec"));
+        itemButton.goldPerSec = decimal.Parse(PlayerPrefs.GetString(itemName + "_goldPerSec", "0"));
+        itemButton.goldPerSecOff = decimal.Parse(PlayerPrefs.GetString(itemName + "_goldPerSecOff", "0"));
         //구매 상태(isPurchased) 로드
         if (PlayerPrefs.GetInt(itemName + "_isPurchased") == 1)
         {

@@ -58,7 +58,8 @@ public class ItemButton : MonoBehaviour
         // instead of loading.
         if(PlayerPrefs.GetInt(itemName + "_level") > 0) {
             DataController.GetInstance().LoadItemButton(this);
-            UpdateUI();
+            // Mountains show their offline yield.
+            if(goldPerSecOff > 0) UpdateUIMountains(); else UpdateUI();
         }        
     }
     //////////////////////////////////////////////////////////////////////////////////
@@ -450,7 +451,7 @@ public class ItemButton : MonoBehaviour
 			UpdateItemMountains();
 			UpdateUIMountains();
 
-            DataController.GetInstance().SaveItemButton(this);
+            DataController.GetInstance().SaveItemButtonMountains(this);
             SoundManager.GetInstance().ClickPlay(); 
 
             if(PlayerPrefs.GetInt(itemName + "_level") > 0) {

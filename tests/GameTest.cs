@@ -38,18 +38,27 @@ public abstract class GameTest
         Run(0.42f);
     }
 
+    /// <summary>Closes the game as a player would and starts it again, as a fresh process.</summary>
+    protected void Restart()
+    {
+        Application.Quit();
+        DataController.langCode = null;
+        DataController.RefinedHoneyStatus = false;
+        Start();
+    }
+
     protected static void Run(float seconds)
     {
         for (int frames = (int)System.Math.Round(seconds / 0.02f); frames > 0; frames--) Engine.RunFrame(0.02f);
     }
 
-    /// <summary>Clicks each button in turn, one frame apart.</summary>
+    /// <summary>Clicks each button in turn, with the frame of the click and one more.</summary>
     protected static void Click(params string[] names)
     {
         foreach (string name in names)
         {
             Assert.True(Engine.Click(name), "no such button: " + name);
-            Engine.RunFrame(0.02f);
+            Run(0.04f);
         }
     }
 

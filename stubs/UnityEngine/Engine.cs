@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static bool building, buildingAsset;
         internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static HashSet<KeyCode> keysNext = new HashSet<KeyCode>();
+        static List<string> clicksNext = new List<string>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         static readonly List<Invocation> invokes = new List<Invocation>();
@@ -53,6 +54,7 @@ namespace UnityEngine
             HasQuit = false;
             Time.time = 0f;
             keysNext.Clear();
+            clicksNext.Clear();
             LoadScene(buildIndex);
         }
 
@@ -62,21 +64,14 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Clicks the button of that name, preferring a shown one. A hidden object or a disabled
-        /// button takes no click. False when no button has that name.
+        /// Clicks the button of that name in the next frame's Update, where a shown and enabled one
+        /// takes it; a hidden object or a disabled button takes no click. False when no button has
+        /// that name.
         /// </summary>
         public static bool Click(string buttonName)
         {
-            Button found = null;
-            foreach (GameObject go in objects)
-            {
-                Button button = go.name == buttonName ? go.GetComponent<Button>() : null;
-                if (button == null) continue;
-                if (found == null || go.activeInHierarchy) found = button;
-                if (go.activeInHierarchy) break;
-            }
-            if (found == null) return false;
-            if (found.gameObject.activeInHierarchy && found.enabled) found.onClick.Invoke();
+            if (!objects.Any(go => go.name == buttonName && go.GetComponent<Button>() != null)) return false;
+            clicksNext.Add(buttonName);
             return true;
         }
 
@@ -87,6 +82,8 @@ namespace UnityEngine
             Time.time += seconds;
             keysDown = keysNext;
             keysNext = new HashSet<KeyCode>();
+            List<string> clicks = clicksNext;
+            clicksNext = new List<string>();
             Component[] live = objects.SelectMany(go => go.components).ToArray();
             foreach (Component c in live)
             {
@@ -98,6 +95,13 @@ namespace UnityEngine
             {
                 if (Ready(c) && c.started) Send(c, "FixedUpdate");
             }
+            // Clicks come first in Update, as the event system runs before the scripts.
+            foreach (string clicked in clicks)
+            {
+                Button button = objects.Where(go => go.name == clicked && go.activeInHierarchy).Select(go => go.GetComponent<Button>()).FirstOrDefault(b => b != null);
+                if (button != null && button.enabled) button.onClick.Invoke();
+            }
+            if (HasQuit) return;
             foreach (Component c in live)
             {
                 if (Ready(c) && c.started) Send(c, "Update");
