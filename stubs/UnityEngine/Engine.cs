@@ -27,6 +27,7 @@ namespace UnityEngine
         static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static int sceneToLoad = -1;
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         class Invocation
         {
@@ -167,9 +168,20 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children.ToArray()) Awaken(child.gameObject);
         }
 
+        /// <summary>A type's parameterless instance method of that name, whatever its access; looked up once.</summary>
+        static MethodInfo Method(Type type, string method)
+        {
+            if (!methods.TryGetValue((type, method), out MethodInfo info))
+            {
+                info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                methods[(type, method)] = info;
+            }
+            return info;
+        }
+
         static void Send(Object target, string method)
         {
-            MethodInfo info = target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+            MethodInfo info = Method(target.GetType(), method);
             if (info == null) return;
             try { info.Invoke(target, null); }
             catch (TargetInvocationException e) { Error(e.InnerException); }
@@ -194,7 +206,7 @@ namespace UnityEngine
                 if (next.rate > 0f && !next.target.destroyed) next.due += next.rate;
                 else invokes.Remove(next);
                 if (next.target.destroyed) continue;
-                if (next.target.GetType().GetMethod(next.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+                if (Method(next.target.GetType(), next.method) == null)
                     Log("error Trying to Invoke method: " + next.target.GetType().Name + "." + next.method + " couldn't be called.");
                 else Send(next.target, next.method);
             }
