@@ -10,13 +10,16 @@ public class UIManager : MonoBehaviour {
 	public Text goldPerClickDisplayer;
 	public Text goldPerSecDisplayer;
 
+	string unitTxt1, unitTxt2, unitTxt3;
+
 	/// <summary>
-	/// Field initializers run once when the component is created, so a later change of
-	/// DataController.langCode does not update these units.
+	/// Sets the units in Start, once DataController.Awake has set DataController.langCode.
 	/// </summary>
-	string unitTxt1 = DataController.langCode == "Korean" ? "원" : "$"; 
-	string unitTxt2 = DataController.langCode == "Korean" ? "g/클릭" : "g/click"; 
-	string unitTxt3 = DataController.langCode == "Korean" ? "g/초" : "g/sec"; 
+	void Start () {
+		unitTxt1 = DataController.langCode == "Korean" ? "원" : "$"; 
+		unitTxt2 = DataController.langCode == "Korean" ? "g/클릭" : "g/click"; 
+		unitTxt3 = DataController.langCode == "Korean" ? "g/초" : "g/sec"; 
+	}
 
 
 	void Update () {

@@ -374,5 +374,6 @@ public class JobTests : GameTest
         Assert.NotNull(Message());
         Run(0.1f);
         Assert.Null(Message());
+        Assert.Contains("hide Canvas/MsgTextObject", log);
     }
 }

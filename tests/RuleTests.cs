@@ -196,6 +196,7 @@ public class RuleTests : GameTest
         Start();
         Assert.True(Canvas("HelpPage").activeSelf);
         Assert.False(Canvas("HelpPageEng").activeSelf);
+        Assert.Equal(new[] { "0원", "+1g/클릭", "+0g/초" }, new[] { Text("Cash"), Text("PerTap"), Text("PerSec") });
         Click("Sell");
         Assert.Equal("수집된 꿀이 없습니다. ^^;", Message());
     }

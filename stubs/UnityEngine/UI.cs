@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI (Text, Button) and event system (EventSystem). Not Unity's code: the members the
-// game and its host call. A Text writes its new content to the log; a Button runs the listeners wired to it.
+// game and its host call. A Text writes its new content to the log, and a hide line when disabled; a Button
+// runs the listeners wired to it.
 using System;
 using System.Collections.Generic;
 
@@ -23,6 +24,7 @@ namespace UnityEngine.UI
         internal override void EnabledChanged()
         {
             if (enabled) Show();
+            else Engine.Write(gameObject, "hide " + gameObject.path);
         }
 
         void Show()
