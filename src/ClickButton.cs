@@ -60,44 +60,42 @@ public class ClickButton : MonoBehaviour
 	/// </summary>
 	private string GetThousandCommaText(decimal data)
 	{
-		string a = DataController.langCode == "Korean" ? "천" : "thousand ";
-		string b = DataController.langCode == "Korean" ? "만" : "ten thousand ";
-		string c = DataController.langCode == "Korean" ? "억" : "hundred million ";
-		string d = DataController.langCode == "Korean" ? "조" : "trillion ";
-		string e = DataController.langCode == "Korean" ? "경" : "quadrillion ";
-		string f = DataController.langCode == "Korean" ? "해" : "quintillion ";
+		string a = DataController.langCode == "Korean" ? "만" : "ten thousand ";
+		string b = DataController.langCode == "Korean" ? "억" : "hundred million ";
+		string c = DataController.langCode == "Korean" ? "조" : "trillion ";
+		string d = DataController.langCode == "Korean" ? "경" : "ten quadrillion ";
+		string e = DataController.langCode == "Korean" ? "해" : "hundred quintillion ";
+		string f = DataController.langCode == "Korean" ? "자" : "septillion ";
 
 		string text;
 
-		// The bounds are strict, so exactly 9999 or 99999999 matches no unit branch and falls to
-		// the last branch as plain digits.
 		if(data < 9999)
 		{
 			text = string.Format("{0:####}", data);
 		}
-		else if(data > 9999 && data < 99999999)
+		else if(data > 9999 && data <= 99999999)
 		{
-			// The custom format fills digit placeholders from the right, so 123456 prints as "12천
+			// The custom format fills digit placeholders from the right, so 123456 prints as "12만
 			// 3456".
 			text = string.Format("{0:####"+ a + " ####}", data);
 		}
-		else if(data > 99999999 && data < 999999999999m)
+		else if(data > 99999999 && data <= 999999999999m)
 		{
 			text = string.Format("{0:####"+ b + " ####"+ a + " ####}", data);
 		}
-		else if(data > 999999999999m && data < 9999999999999999m)
+		else if(data > 999999999999m && data <= 9999999999999999m)
 		{
 			text = string.Format("{0:####"+ c + " ####"+ b + " ####"+ a + " ####}", data);
 		}
-		else if(data > 9999999999999999m && data < 99999999999999999999.99m)
+		else if(data > 9999999999999999m && data <= 99999999999999999999.99m)
 		{
 			text = string.Format("{0:####"+ d + " ####"+ c + " ####"+ b + " ####"+ a + " ####}", data);
 		}
-		else if(data > 99999999999999999999.99m && data < 999999999999999999999999.99m)
+		else if(data > 99999999999999999999.99m && data <= 999999999999999999999999.99m)
 		{
 			text = string.Format("{0:####"+ e + " ####"+ d + " ####"+ c + " ####"+ b + " ####"+ a + " ####}", data);
 		}
-		else if(data > 999999999999999999999999.99m && data < 9999999999999999999999999999m)
+		else if(data > 999999999999999999999999.99m && data <= 9999999999999999999999999999m)
 		{
 			text = string.Format("{0:####" + f + " ####"+ e + " ####"+ d + " ####"+ c + " ####"+ b + " ####"+ a + " ####}", data);
 		}

@@ -302,10 +302,12 @@ public class DataController : MonoBehaviour
             RefineHoneyBtn.enabled = false;
             RoyalBtn.enabled = false;
             HoneyRainAim.SetActive(true);
+            float lastTimeSpan = timeSpan;
             timeSpan += Time.deltaTime;
-            // FixedUpdate runs many times per second, so each message here fires on every step
-            // whose rounded time matches, not just once.
-            if (Math.Round(timeSpan) == 1)
+            // FixedUpdate runs many times per second, so each message here fires only on the step
+            // where the rounded time reaches its second.
+            bool newSecond = Math.Round(timeSpan) != Math.Round(lastTimeSpan);
+            if (newSecond && Math.Round(timeSpan) == 1)
             {
                 if (langCode == "Korean")
                 {
@@ -318,7 +320,7 @@ public class DataController : MonoBehaviour
                 }
 
             }
-            if (Math.Round(timeSpan) == 5)
+            if (newSecond && Math.Round(timeSpan) == 5)
             {
                 if (langCode == "Korean")
                 {
@@ -329,7 +331,7 @@ public class DataController : MonoBehaviour
                     MsgTextController.GetInstance().CreateMsgText("Passed 5sec");
                 }
             }
-            if (Math.Round(timeSpan) == 10)
+            if (newSecond && Math.Round(timeSpan) == 10)
             {
                 if (langCode == "Korean")
                 {
@@ -341,7 +343,7 @@ public class DataController : MonoBehaviour
                     MsgTextController.GetInstance().CreateMsgText("5 Sec Remains \nLet's Cheer Up!!");
                 }
             }
-            if (Math.Round(timeSpan) == 12)
+            if (newSecond && Math.Round(timeSpan) == 12)
             {
                 if (langCode == "Korean")
                 {
@@ -352,7 +354,7 @@ public class DataController : MonoBehaviour
                     MsgTextController.GetInstance().CreateMsgText("Last 3s!!");
                 }
             }
-            if (Math.Round(timeSpan) == 13)
+            if (newSecond && Math.Round(timeSpan) == 13)
             {
                 if (langCode == "Korean")
                 {
@@ -363,7 +365,7 @@ public class DataController : MonoBehaviour
                     MsgTextController.GetInstance().CreateMsgText("Last 2s!!");
                 }
             }
-            if (Math.Round(timeSpan) == 14)
+            if (newSecond && Math.Round(timeSpan) == 14)
             {
                 if (langCode == "Korean")
                 {
@@ -864,7 +866,7 @@ public class DataController : MonoBehaviour
 
     /// <summary>
     /// Groups digits in blocks of four, with a unit letter before each block and higher units for
-    /// larger numbers. Values exactly on a boundary such as 9999 fall through to the plain format.
+    /// larger numbers.
     /// </summary>
     string GetThousandCommaText(decimal data)
     {
@@ -898,27 +900,27 @@ public class DataController : MonoBehaviour
         {
             moneyText = string.Format("{0:####}", data);
         }
-        else if (data > 9999 && data < 99999999)
+        else if (data > 9999 && data <= 99999999)
         {
             moneyText = string.Format("{0:####" + strA + " ####}", data);
         }
-        else if (data > 99999999 && data < 999999999999)
+        else if (data > 99999999 && data <= 999999999999)
         {
             moneyText = string.Format("{0:####" + strB + " ####" + strA + " ####}", data);
         }
-        else if (data > 999999999999 && data < 9999999999999999)
+        else if (data > 999999999999 && data <= 9999999999999999)
         {
             moneyText = string.Format("{0:####" + strC + " ####" + strB + " ####" + strA + " ####}", data);
         }
-        else if (data > 9999999999999999 && data < 99999999999999999999.99m)
+        else if (data > 9999999999999999 && data <= 99999999999999999999.99m)
         {
             moneyText = string.Format("{0:####" + strD + " ####" + strC + " ####" + strB + " ####" + strA + " ####}", data);
         }
-        else if (data > 99999999999999999999.99m && data < 999999999999999999999999.00m)
+        else if (data > 99999999999999999999.99m && data <= 999999999999999999999999.00m)
         {
             moneyText = string.Format("{0:####" + strE + " ####" + strD + " ####" + strC + " ####" + strB + " ####" + strA + " ####}", data);
         }
-        else if (data > 999999999999999999999999.00m && data < 9999999999999999999999999999m)
+        else if (data > 999999999999999999999999.00m && data <= 9999999999999999999999999999m)
         {
             moneyText = string.Format("{0:####" + strF + " ####" + strE + " ####" + strD + " ####" + strC + " ####" + strB + " ####" + strA + " ####}", data);
         }

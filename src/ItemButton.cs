@@ -583,17 +583,17 @@ public class ItemButton : MonoBehaviour
         
         if (data<9999) {
             a= string.Format("{0:####}", data);
-        }else if (data>9999 && data<99999999) {
+        }else if (data>9999 && data<=99999999) {
             a= string.Format("{0:####"+displayText_2+" ####}", data);
-        }else if (data>99999999 && data<999999999999) {
+        }else if (data>99999999 && data<=999999999999) {
             a= string.Format("{0:####"+displayText_3+" ####"+displayText_2+" ####}", data);
-        }else if (data>999999999999 &&  data<9999999999999999) {
+        }else if (data>999999999999 &&  data<=9999999999999999) {
             a= string.Format("{0:####"+displayText_4+" ####"+displayText_3+" ####"+displayText_2+" ####}", data);
-        }else if (data>9999999999999999 &&  data< 99999999999999999999.99M) {
+        }else if (data>9999999999999999 &&  data<= 99999999999999999999.99M) {
             a= string.Format("{0:####"+displayText_5+" ####"+displayText_4+" ####"+displayText_3+" ####"+displayText_2+" ####}", data);
-        }else if (data>99999999999999999999.99M && data<999999999999999999999999.00M) {
+        }else if (data>99999999999999999999.99M && data<=999999999999999999999999.00M) {
             a= string.Format("{0:####"+displayText_6+" ####"+displayText_5+" ####"+displayText_4+" ####"+displayText_3+" ####"+displayText_2+" ####}", data);
-        }else if (data>999999999999999999999999.00M &&  data< 9999999999999999999999999999M) {
+        }else if (data>999999999999999999999999.00M &&  data<= 9999999999999999999999999999M) {
             a= string.Format("{0:####"+displayText_7+" ####"+displayText_6+" ####"+displayText_5+" ####"+displayText_4+" ####"+displayText_3+" ####"+displayText_2+" ####}", data);
         }else{
             a= string.Format("{0:####}", data);

@@ -27,8 +27,8 @@ public class MsgTextController : MonoBehaviour
         MsgTextObject = GameObject.Find("MsgTextObject");
         MsgText.GetComponent<Text>().text = _text;
         MsgText.GetComponent<Text>().enabled = true;
-        // Earlier pending disableText calls are not cancelled. When messages come quickly, the
-        // first timer to run hides whatever text is showing.
+        // An earlier message's pending disableText would hide this one early.
+        CancelInvoke("disableText");
         Invoke("disableText", 2.5f);
     }
 
@@ -37,6 +37,7 @@ public class MsgTextController : MonoBehaviour
         MsgTextObject = GameObject.Find("MsgTextObject");
         MsgText.GetComponent<Text>().text = dispalyText;
         MsgText.GetComponent<Text>().enabled = true;
+        CancelInvoke("disableText");
         Invoke("disableText", displayTme);
     }
 

@@ -56,27 +56,27 @@ public class UIManager : MonoBehaviour {
 			result = string.Format ("{0:####}", data);
 		
 		} 
-		else if (data > 9999 && data < 99999999) 
+		else if (data > 9999 && data <= 99999999) 
 		{
 			result = string.Format("{0:####"+ch1+" ####}", data);
 		} 
-		else if (data > 99999999 && data < 999999999999) 
+		else if (data > 99999999 && data <= 999999999999) 
 		{
 			result = string.Format("{0:####"+ch2+" ####"+ch1+" ####}", data);
 		} 
-		else if (data > 999999999999 && data < 9999999999999999) 
+		else if (data > 999999999999 && data <= 9999999999999999) 
 		{
 			result = string.Format("{0:####"+ch3+" ####"+ch2+" ####"+ch1+" ####}", data);
 		} 
-		else if (data > 9999999999999999 && data < 99999999999999999999.99m) 
+		else if (data > 9999999999999999 && data <= 99999999999999999999.99m) 
 		{
 			result = string.Format("{0:####"+ch4+" ####"+ch3+" ####"+ch2+" ####"+ch1+" ####}", data);
 		} 
-		else if (data > 99999999999999999999.99m && data < 999999999999999999999999.00m) 
+		else if (data > 99999999999999999999.99m && data <= 999999999999999999999999.00m) 
 		{
 			result = string.Format("{0:####"+ch5+" ####"+ch4+" ####"+ch3+" ####"+ch2+" ####"+ch1+" ####}", data);
 		} 
-		else if (data > 999999999999999999999999.00m && data < 9999999999999999999999999999m) 
+		else if (data > 999999999999999999999999.00m && data <= 9999999999999999999999999999m) 
 		{
 			result = string.Format("{0:####"+ch6+" ####"+ch5+" ####"+ch4+" ####"+ch3+" ####"+ch2+" ####"+ch1+" ####}", data);
 		} 

@@ -82,6 +82,10 @@ public class JobTests : GameTest
         Click("RefineHoneyBtn", "Tap");
         Assert.Equal(630m, Saved("Gold"));
         Assert.Contains("text Canvas/PopUpTextParent(Clone)/PopUpText: +400\\n(Add Honey +20)", log);
+        // Four-digit groups carry the unit of their place: 400000 is 40 ten thousand.
+        DataController.GetInstance().SetGoldPerClick(200000);
+        Click("Tap");
+        Assert.Contains("text Canvas/PopUpTextParent(Clone)/PopUpText: +40ten thousand  0000\\n(Add Honey +2ten thousand  0000)", log);
     }
 
     [Fact]
@@ -194,7 +198,12 @@ public class JobTests : GameTest
         Assert.Equal("3", Text("Jelly"));
         Run(1f);
         Assert.Equal("Hurry Up!! Bee Honey!!\nLet's Get Double Honey!!(x2) \n Click!! Click!! Click!!", Message());
-        Run(14f);
+        // Each timed message is shown once, for its own time: the 5 s one from 4.5 s to 7 s.
+        Run(4.9f);
+        Assert.Equal("Passed 5sec", Message());
+        Run(1.3f);
+        Assert.Null(Message());
+        Run(7.8f);
         Assert.False(Canvas("HoneyRainAim").activeSelf);
         Assert.True(Canvas("RoyalBtn").GetComponent<Button>().enabled && Canvas("RefineHoneyBtn").GetComponent<Button>().enabled);
     }

@@ -234,6 +234,12 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time, repeatRate);
         }
 
+        /// <summary>Cancels this script's pending Invoke and InvokeRepeating calls of that method.</summary>
+        public void CancelInvoke(string methodName)
+        {
+            Engine.CancelInvoke(this, methodName);
+        }
+
         public static void print(object message)
         {
             Engine.Log("print " + message);
