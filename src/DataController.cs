@@ -4,7 +4,6 @@ using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 using System;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Singleton-style holder of the saved honey (m_gold) and cash (TCash), the per-click and

@@ -22,7 +22,7 @@ public class RoyalJellyController : MonoBehaviour
         // A destroyed instance compares as false in Unity, so a new one is made after
         // DestoryJellyImg. Otherwise the existing one is reused.
         if(!jellyInstance) {
-            jellyInstance = Instantiate(royalJellyImg) as GameObject;
+            jellyInstance = Instantiate(royalJellyImg);
         }else { }
 
         // With false, the instance keeps its prefab layout relative to the canvas.
