@@ -499,11 +499,11 @@ public class DataController : MonoBehaviour
         return m_gold;
     }
     /// <summary>
-    /// Despite the name, this subtracts from cash (TCash), not from honey.
+    /// Subtracts a price from cash (TCash), not from honey.
     /// </summary>
-    public void SubGold(decimal newGold)
+    public void SubTCash(decimal newTCash)
     {
-        TCash = TCash - newGold;
+        TCash = TCash - newTCash;
         SetTCash(TCash);
     }
     public void SetTCash(decimal newTCash)

@@ -92,7 +92,7 @@ public class ItemButton : MonoBehaviour
                 SoundManager.GetInstance().FailSound(); 
                 return;
             };
-			DataController.GetInstance().SubGold(currCost);
+			DataController.GetInstance().SubTCash(currCost);
 
 			level++;
 
@@ -141,7 +141,7 @@ public class ItemButton : MonoBehaviour
             };
 
 			isPurchased = true;
-			DataController.GetInstance().SubGold(currCost);
+			DataController.GetInstance().SubTCash(currCost);
 
 			level++;
 
@@ -246,7 +246,7 @@ public class ItemButton : MonoBehaviour
                 return;
              }else { }
 
-			DataController.GetInstance().SubGold(currCost);
+			DataController.GetInstance().SubTCash(currCost);
 
 			level++;
 
@@ -381,7 +381,7 @@ public class ItemButton : MonoBehaviour
             };
 
 			isPurchased = true;
-			DataController.GetInstance().SubGold(currCost);
+			DataController.GetInstance().SubTCash(currCost);
 
 			level++;
 
@@ -444,7 +444,7 @@ public class ItemButton : MonoBehaviour
 
         if (DataController.GetInstance().GetTCash()>= currCost) {
 			isPurchased = true;
-			DataController.GetInstance().SubGold(currCost);
+			DataController.GetInstance().SubTCash(currCost);
 
 			level++;
 
