@@ -4,13 +4,13 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// One test a job (J1–J25), played as a player would. Saved values set before Start stand for a
+/// One test a job, played as a player would. Saved values set before Start stand for a
 /// game saved earlier.
 /// </summary>
 public class JobTests : GameTest
 {
     [Fact]
-    public void J01_LoadingMovesToTheGameSceneAfter035Seconds()
+    public void LoadingMovesToTheGameSceneAfter035Seconds()
     {
         Engine.Start(0);
         Run(0.34f);
@@ -21,7 +21,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_ASecondStartRestoresProgressItemsImagesAndSound()
+    public void ASecondStartRestoresProgressItemsImagesAndSound()
     {
         PlayerPrefs.SetString("Cash", "2000000000");
         PlayerPrefs.SetInt("HiveBox_level", 1);
@@ -46,7 +46,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_FirstRunShowsHelpAndANewDayResetsTheAdCount()
+    public void FirstRunShowsHelpAndANewDayResetsTheAdCount()
     {
         PlayerPrefs.SetString("CheckDate", DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd"));
         PlayerPrefs.SetInt("AdsCount", 12);
@@ -58,7 +58,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_TheHiveBoxPaysHoneyForTheTimeAway()
+    public void TheHiveBoxPaysHoneyForTheTimeAway()
     {
         PlayerPrefs.SetInt("HiveBox_level", 1);
         PlayerPrefs.SetString("GoldPerClick", "500");
@@ -69,7 +69,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_ATapAddsPerTapAndTheHiveBoxBonusDoubledUnderPureHoney()
+    public void ATapAddsPerTapAndTheHiveBoxBonusDoubledUnderPureHoney()
     {
         PlayerPrefs.SetString("soundStatus", "on");
         PlayerPrefs.SetInt("HiveBox_level", 5);
@@ -89,7 +89,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J06_HoneyPerSecondComesEachSecondAndTheHudGroupsIt()
+    public void HoneyPerSecondComesEachSecondAndTheHudGroupsIt()
     {
         PlayerPrefs.SetString("TotalGoldPerSec", "5000");
         Start();
@@ -100,7 +100,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_SellTurnsAllHoneyIntoCash()
+    public void SellTurnsAllHoneyIntoCash()
     {
         PlayerPrefs.SetString("Gold", "5");
         Start();
@@ -113,7 +113,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_BuyingTheHiveSpendsCashAndRaisesPerTap()
+    public void BuyingTheHiveSpendsCashAndRaisesPerTap()
     {
         PlayerPrefs.SetString("Cash", "15");
         Start();
@@ -127,7 +127,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_TheHiveBoxReplacesTheBeeHiveAndOpensAdWindowTwo()
+    public void TheHiveBoxReplacesTheBeeHiveAndOpensAdWindowTwo()
     {
         PlayerPrefs.SetInt("Hive_level", 20);
         PlayerPrefs.SetString("Cash", "1000");
@@ -140,7 +140,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_ToolsRaisePerSecondAndT7BringsT8AndFasterJelly()
+    public void ToolsRaisePerSecondAndT7BringsT8AndFasterJelly()
     {
         PlayerPrefs.SetString("soundStatus", "on");
         PlayerPrefs.SetInt("HiveBox_level", 1);
@@ -159,7 +159,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_BugFriendsFollowTheToolChain()
+    public void BugFriendsFollowTheToolChain()
     {
         PlayerPrefs.SetInt("T7_level", 1);
         PlayerPrefs.SetString("Cash", "5000000");
@@ -171,7 +171,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_MountainsRaiseTheOfflineRateAndM6ShowsTheEnding()
+    public void MountainsRaiseTheOfflineRateAndM6ShowsTheEnding()
     {
         PlayerPrefs.SetInt("F5_level", 1);
         PlayerPrefs.SetInt("M6_level", 2);
@@ -187,7 +187,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_PureHoneyBoostsFor15SecondsWithTheBoostButtonsOff()
+    public void PureHoneyBoostsFor15SecondsWithTheBoostButtonsOff()
     {
         PlayerPrefs.SetString("TotalGoldPerSec", "1");
         Start();
@@ -209,7 +209,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_RoyalJellySpeedsUpIncomeFor15Seconds()
+    public void RoyalJellySpeedsUpIncomeFor15Seconds()
     {
         PlayerPrefs.SetString("TotalGoldPerSec", "1");
         Start();
@@ -226,7 +226,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_RoyalJellyAppearsAfter80SecondsAndOpensAdWindowOne()
+    public void RoyalJellyAppearsAfter80SecondsAndOpensAdWindowOne()
     {
         Start();
         Run(79.5f);
@@ -242,7 +242,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_WatchingAdOneGivesPureHoneyAndJellyAndCounts()
+    public void WatchingAdOneGivesPureHoneyAndJellyAndCounts()
     {
         Start();
         Run(80f);
@@ -257,7 +257,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_WatchingAdTwoGivesThreePureHoneyAndCounts()
+    public void WatchingAdTwoGivesThreePureHoneyAndCounts()
     {
         PlayerPrefs.SetInt("Hive_level", 14);
         PlayerPrefs.SetString("Cash", "100");
@@ -269,7 +269,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_ShopMenusOpenAndClose()
+    public void ShopMenusOpenAndClose()
     {
         Start();
         string[] shops = { "HiveShop", "ToolShop", "FriendShop", "MountainShop" };
@@ -285,7 +285,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_HelpPageOpensAndCloses()
+    public void HelpPageOpensAndCloses()
     {
         Start();
         Click("HelpClose");
@@ -295,7 +295,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_TheEndingButtonStaysAndOpensTheEndingPage()
+    public void TheEndingButtonStaysAndOpensTheEndingPage()
     {
         PlayerPrefs.SetInt("Ending", 1);
         Start();
@@ -307,7 +307,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J21_SoundSwitchesOnAndOffAndEffectsPlayOnlyWhenOn()
+    public void SoundSwitchesOnAndOffAndEffectsPlayOnlyWhenOn()
     {
         Start();
         Click("Tap");
@@ -322,7 +322,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J22_TheReviewWindowClosesOrGoesToTheStoreForARreward()
+    public void TheReviewWindowClosesOrGoesToTheStoreForARreward()
     {
         PlayerPrefs.SetInt("HiveBox_level", 1);
         PlayerPrefs.SetInt("T4_level", 3);
@@ -341,7 +341,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J23_TheBackKeyOpensTheExitWindowAndExitSavesTheTime()
+    public void TheBackKeyOpensTheExitWindowAndExitSavesTheTime()
     {
         Start();
         Engine.PressKey(KeyCode.Escape);
@@ -357,7 +357,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J24_ResetWipesEverySaveAndStartsAgain()
+    public void ResetWipesEverySaveAndStartsAgain()
     {
         PlayerPrefs.SetString("Gold", "50");
         PlayerPrefs.SetInt("HelpPage", 1);
@@ -371,7 +371,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J25_FloatingTextsAndMessagesVanishInTime()
+    public void FloatingTextsAndMessagesVanishInTime()
     {
         Start();
         Click("Sell", "Tap");
